@@ -36,14 +36,21 @@ namespace Microsoft.VisualStudio.TestTools.WebTesting
         }
 
         /// <summary>
-        /// The body parsed as XML.
+        /// The body parsed as XML, or null when the body is not XML.
         /// </summary>
         public XmlDocument XmlDocument
         {
             get
             {
                 XmlDocument document = new XmlDocument();
-                document.LoadXml(_BodyString);
+                try
+                {
+                    document.LoadXml(_BodyString);
+                }
+                catch (XmlException)
+                {
+                    return null;
+                }
                 return document;
             }
         }

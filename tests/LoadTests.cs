@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Microsoft.VisualStudio.TestTools.LoadTesting;
 using QA.TFS.Plugins.Load;
 using Xunit;
@@ -54,6 +55,13 @@ namespace QA.TFS.Tests
             Assert.Same(rows[1], store.Next());
             Assert.Same(rows[2], store.Next());
             Assert.Same(rows[0], store.Next());
+
+            NextRow[] handed = new NextRow[3000000];
+            Task.WaitAll(Enumerable.Range(0, 4).Select(t => Task.Factory.StartNew(() =>
+            {
+                for (int i = t; i < handed.Length; i += 4) handed[i] = store.Next();
+            }, TaskCreationOptions.LongRunning)).ToArray());
+            Assert.All(rows, r => Assert.Equal(1000000, handed.Count(h => h == r)));
 
             store.Datos = new List<NextRow>();
             Assert.Throws<ArgumentOutOfRangeException>(() => store.Next());

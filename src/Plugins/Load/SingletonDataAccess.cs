@@ -6,6 +6,7 @@ namespace QA.TFS.Plugins.Load
     {
         private List<T> datos = new List<T>();
         private int index = 0;
+        private readonly object _Lock = new object();
         private static SingletonDataAccess<T> _Instance;
 
         private SingletonDataAccess() { }
@@ -26,15 +27,18 @@ namespace QA.TFS.Plugins.Load
 
         /// <summary>
         /// Hands out rows in turn and wraps around: with three rows, calls return rows 0, 1, 2, 0.
-        /// An empty list throws on the first call.
+        /// An empty list throws on the first call. Safe to call from several virtual users at once.
         /// </summary>
         public T Next()
         {
-            if (datos.Count == index)
+            lock (_Lock)
             {
-                index = 0;
+                if (datos.Count <= index)
+                {
+                    index = 0;
+                }
+               return datos[index++];
             }
-           return datos[index++];
         }
     }
 }

@@ -13,6 +13,12 @@ namespace QA.TFS.Rules.Validation
         public override void Validate(object sender, ValidationEventArgs e)
         {
             bool isValid = true;
+            if (e.Response.XmlDocument == null)
+            {
+                e.IsValid = false;
+                e.Message = "SOAP Error: the response is not XML";
+                return;
+            }
             //busco si existe el tag soap fault
             System.Xml.XmlNodeList fault = e.Response.XmlDocument.GetElementsByTagName("soap:Fault");
             
