@@ -13,14 +13,15 @@ namespace QA.TFS.Rules.Validation
         public override void Validate(object sender, ValidationEventArgs e)
         {
             bool isValid = true;
-            if (e.Response.XmlDocument == null)
+            System.Xml.XmlDocument document = e.Response.XmlDocument;
+            if (document == null)
             {
                 e.IsValid = false;
                 e.Message = "SOAP Error: the response is not XML";
                 return;
             }
             //busco si existe el tag soap fault
-            System.Xml.XmlNodeList fault = e.Response.XmlDocument.GetElementsByTagName("soap:Fault");
+            System.Xml.XmlNodeList fault = document.GetElementsByTagName("soap:Fault");
             
             // GetElementsByTagName matches the qualified name, so only faults written with the
             // "soap" prefix are found.
