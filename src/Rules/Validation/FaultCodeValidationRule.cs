@@ -33,7 +33,7 @@ namespace QA.TFS.Rules.Validation
             // are listed.
             foreach (System.Xml.XmlNode node in fault)
             {
-                e.Message = string.Format("SOAP Error: ");
+                e.Message = "SOAP Error: ";
                 foreach (System.Xml.XmlNode childNode in node.ChildNodes)
                 {
                     e.Message += string.Format("{0}= {1}, ", childNode.Name, childNode.InnerText);
